@@ -103,6 +103,7 @@ namespace MusicDVD
             {
                 controlNavigation.btnOpenStart.IsEnabled = false;
                 refreshRegistrationDialog(state);
+                ShowRegister();
             }
 
             if (controlSettings.checkBoxAutoUpdate.IsChecked == true)
