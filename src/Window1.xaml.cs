@@ -80,6 +80,8 @@ namespace MusicDVD
 		{			
 			wndSplash splash = new wndSplash();
 			splash.Show();
+			//let the splash render before the UI thread waits
+			splash.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Background, new Action(delegate { }));
 			System.Threading.Thread.Sleep(2000);
 			//Close the window from the technical view
 			splash.Close();
@@ -138,6 +140,7 @@ namespace MusicDVD
 
                 int iAutoStart = (Int32)key.GetValue("AutoStart");
                 int iAutoUpdate = (Int32)key.GetValue("AutoUpdate");
+                key.Close();
 
                 // ##############################################################
                 //nach dem Start maximiert starten
@@ -183,6 +186,7 @@ namespace MusicDVD
                 {
                     key.SetValue("AutoUpdate", 0, RegistryValueKind.DWord);
                 }
+                key.Close();
             }            
         }
 
@@ -211,6 +215,7 @@ namespace MusicDVD
             {
                 key.SetValue("AutoUpdate", 0, RegistryValueKind.DWord);
             }
+            key.Close();
         }
 
         //#################################################################################################
@@ -358,7 +363,11 @@ namespace MusicDVD
             {
                 p.Start();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                new wndMessage(ex.Message).ShowDialog();
+                return;
+            }
 
             Close();
         }

@@ -74,9 +74,10 @@ namespace MusicDVD
                     oClient.DownloadFile(m_sUpdateUrl, sUpdateFilePath);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // a failed download leaves the program as it is
+                // a failed download is shown and leaves the program as it is
+                new wndMessage(ex.Message).ShowDialog();
                 return;
             }
 
