@@ -131,12 +131,10 @@ namespace MusicDVD
         //#################################################################################################
         private void LoadSettings()
         {
-            String csAppTitle = g_sAppRegKey;
-
             //check if the AppPath already exsits...
             try
             {
-                RegistryKey key = Registry.CurrentUser.OpenSubKey(csAppTitle);
+                RegistryKey key = Registry.CurrentUser.OpenSubKey(g_sAppRegKey);
 
                 int iAutoStart = (Int32)key.GetValue("AutoStart");
                 int iAutoUpdate = (Int32)key.GetValue("AutoUpdate");
@@ -167,7 +165,7 @@ namespace MusicDVD
             }
             catch
             {
-                RegistryKey key = Registry.CurrentUser.CreateSubKey(csAppTitle);
+                RegistryKey key = Registry.CurrentUser.CreateSubKey(g_sAppRegKey);
 
                 if (controlSettings.checkBoxStartMaximized.IsChecked == true)
                 {
@@ -193,10 +191,8 @@ namespace MusicDVD
         //#################################################################################################
         private void SaveSettings()
         {
-            String csAppTitle = g_sAppRegKey;
-
             //check if the AppPath already exsits...
-            RegistryKey key = Registry.CurrentUser.CreateSubKey(csAppTitle);
+            RegistryKey key = Registry.CurrentUser.CreateSubKey(g_sAppRegKey);
 
             if (controlSettings.checkBoxStartMaximized.IsChecked == true)
             {
